@@ -1,0 +1,127 @@
+using UnityEngine;
+using EVP;
+
+
+public class ExitCarScript : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () 
+	{
+	}
+	
+	public Transform     playerPos1;
+	public Transform     playerPos2;
+	public Transform     playerPos3;
+	public Transform     playerPos4;
+
+	public GameObject player;
+	public GameObject joystick;
+	public Rigidbody carKinematic1;
+	public Rigidbody carKinematic2;
+	public Rigidbody carKinematic3;
+	public Rigidbody carKinematic4;
+	public GameObject playerCom;
+    public GameObject exitCarButton;
+    public GameObject PlayerAnimator;
+    public RuntimeAnimatorController DancerAnimator;
+    public GameObject FakePoliceMan;
+    public GameObject MyJoystick;
+    public AudioSource GPsound;
+    public AudioSource Dancesound;
+    public GameObject DanceDialog;
+    public GameObject speedmeter;
+
+	public void ExitCarClicked()
+	{
+        speedmeter.SetActive(false);
+        print("Exit Car button Clicked");
+		player.SetActive(true);
+		joystick.SetActive(true);
+        exitCarButton.SetActive(false);
+		FindObjectOfType<VehicleCameraController>().target  = playerCom.transform;
+		FindObjectOfType<VehicleCameraController>().smoothFollowSettings.followVelocity = false;
+		FindObjectOfType<GameplayScript>().HideGameButtons();
+		carKinematic1.GetComponent<Rigidbody>().isKinematic = true;
+		carKinematic2.GetComponent<Rigidbody>().isKinematic = true;
+		carKinematic3.GetComponent<Rigidbody>().isKinematic = true;
+		carKinematic4.GetComponent<Rigidbody>().isKinematic = true;
+		int selectedBus = PlayerPrefs.GetInt("SelectedBus",1);
+		if(selectedBus ==1)
+		{
+			player.transform.position  = playerPos1.transform.position;	
+		}
+		else if(selectedBus == 2)
+		{
+			player.transform.position  = playerPos2.transform.position;	
+		}
+		else if(selectedBus == 3)
+		{
+			player.transform.position  = playerPos3.transform.position;	
+		}
+		else if(selectedBus == 4)
+		{
+			player.transform.position  = playerPos4.transform.position;	
+		}
+	}
+
+	public void CarKinematicFalse()
+	{
+		carKinematic1.GetComponent<Rigidbody>().isKinematic = false;
+		carKinematic2.GetComponent<Rigidbody>().isKinematic = false;
+		carKinematic3.GetComponent<Rigidbody>().isKinematic = false;
+		carKinematic4.GetComponent<Rigidbody>().isKinematic = false;
+
+	}
+
+    public void OkButtonclicked()
+    {
+        FindObjectOfType<ChallanPositionScript>().DialougeBoxFalse();
+        GPsound.enabled = false;
+        Invoke("ShowDancingDialog", 1);
+    }
+
+    private void ShowDancingDialog()
+    {
+        DanceDialog.SetActive(true);
+    }
+
+    public void DanceDialogYesButtonClicked()
+    {
+        InvokeGameCompleteAfterDance();
+        DanceDialog.SetActive(false);
+        Invoke("StartDance", 1);
+    }
+
+    public void DanceDialogNoButtonClicked()
+    {
+        InvokeGameCompleteWithoutDance();
+        DanceDialog.SetActive(false);
+    }
+
+    void StartDance()
+    {
+        Dancesound.enabled = true;
+        PlayerAnimator.transform.FindChild("Harry").gameObject.transform.parent = null;
+
+        FakePoliceMan.SetActive(true);
+        FakePoliceMan.transform.position = PlayerAnimator.transform.position;
+
+        PlayerAnimator.SetActive(false);
+    }
+
+    public void InvokeGameCompleteAfterDance()
+    {
+        Invoke("Gamecomplete", 18);
+    }
+
+    public void InvokeGameCompleteWithoutDance()
+    {
+        Invoke("Gamecomplete", 2);
+    }
+
+    public void Gamecomplete()
+    {
+        FindObjectOfType<GameplayScript>().ShowGameComplete();
+    }
+
+}

@@ -1,0 +1,35 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class JumpThroughWallScript : MonoBehaviour {
+
+	int totalwalls;
+	public int totalwallcount;
+
+	// Use this for initialization
+	void Start () {
+		totalwalls = 0;
+	}
+
+
+	void OnTriggerEnter(Collider other) { 
+
+		if (other.gameObject.tag.Equals("Player")) 
+		{
+			// The second Player entry ends the level. The first only raises the count to 1.
+			if (totalwalls == 1) {
+				Invoke ("ShowGameComplete", 3); 
+				FindObjectOfType<GameplayScript> ().HideGameButtons ();
+			} else {
+				
+				totalwalls++;
+				totalwallstext.text = totalwalls+" /"+totalwallcount;
+			}
+		}
+	}
+	public Text totalwallstext;
+	public void ShowGameComplete () {
+		
+		FindObjectOfType<GameplayScript> ().ShowGameComplete ();
+	}
+}
