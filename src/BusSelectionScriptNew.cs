@@ -29,8 +29,8 @@ public class BusSelectionScriptNew : MonoBehaviour {
 		
 		currentBus = 1; 
 		// The static flag limits store initialization to once per app run.
-		if (!GameConstant.soomlaInit) {
-			GameConstant.soomlaInit = true;
+		if (!GameConstants.soomlaInit) {
+			GameConstants.soomlaInit = true;
 			Soomla.Store.SoomlaStore.Initialize (new SoomlaIAPScript ());
 		}
 		// If the store is not yet initialized here, onSoomlaStoreInitialized does the unlock

@@ -54,6 +54,7 @@ public class GameplayScript : MonoBehaviour {
         Time.timeScale = 0;
         isGameStarted = false;
         isGameComplete = false;
+        PauseMenuScript.isGamePaused = false;
 		HideGameButtons();
         currentTime = LevelTime;
         
@@ -193,8 +194,7 @@ public class GameplayScript : MonoBehaviour {
         HideGameButtons();
         GameObject.Find("GPSound").GetComponent<AudioSource>().Stop();
         GameObject.Find("LevelCompleteSound").GetComponent<AudioSource>().Play();
-
-        float levelTime = PlayerPrefs.GetFloat("Time");
+        ShowDialogue();
     }
 
     void ShowDialogue()
@@ -219,6 +219,7 @@ public class GameplayScript : MonoBehaviour {
     public void pausebuttonclicked()
     {
         Time.timeScale = 0;
+        PauseMenuScript.isGamePaused = true;
         if (UnityEngine.Advertisements.Advertisement.IsReady())
         {
             UnityEngine.Advertisements.Advertisement.Show();

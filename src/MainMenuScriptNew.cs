@@ -55,6 +55,12 @@ public class MainMenuScriptNew : MonoBehaviour {
         MainMenuButtons.SetActive(false);
     }
 
+    public void ControlsButtonClicked(int controlType)
+    {
+        GameObject.Find("buttonclick").GetComponent<AudioSource>().Play();
+        PlayerPrefs.SetInt("Controls", controlType);
+    }
+
     public void SettingOkButtonClicked()
     {
         SettingDialouge.SetActive(false);
