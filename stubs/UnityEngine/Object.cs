@@ -57,7 +57,7 @@ namespace UnityEngine {
 		/// </summary>
 		public static T FindObjectOfType<T> () where T : Object {
 			foreach (GameObject g in Engine.objects) {
-				T found = g.activeInHierarchy ? g.GetComponent<T> () : null;
+				T found = g && g.activeInHierarchy ? g.GetComponent<T> () : null;
 				if (found != null)
 					return found;
 			}
