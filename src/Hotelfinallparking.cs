@@ -9,6 +9,7 @@ public class Hotelfinallparking : MonoBehaviour
 {
 	public Image  parkingimage;
 	bool isfinalparking;
+	bool iscomplete;
 	public GameObject car1;
 	public GameObject  car2;
 	public GameObject car3;
@@ -34,7 +35,7 @@ public class Hotelfinallparking : MonoBehaviour
 			
 		}
 		// This block runs again every frame while the bar is full and the car is inside, so the
-		// yaw keeps turning 0.5 degrees per frame.
+		// yaw keeps turning 0.5 degrees per frame. Completion is scheduled only the first time.
 		if (parkingimage.fillAmount==1 && isfinalparking) {
 			// Defaults to 1 if no bus was chosen. Values outside 1..4 touch no car.
 			int bus = PlayerPrefs.GetInt ("SelectedBus", 1);
@@ -60,7 +61,10 @@ public class Hotelfinallparking : MonoBehaviour
 			parkingimage.enabled = false;
 		this.gameObject.transform.FindChild ("parking path").gameObject.SetActive (false);
 		
-			Invoke ("ShowgameComplete", 6f);
+			if (!iscomplete) {
+				iscomplete = true;
+				Invoke ("ShowgameComplete", 6f);
+			}
 		}
 	}
 	

@@ -19,10 +19,10 @@ public class KinameticHandler : MonoBehaviour
 	{
 		if (other.gameObject.tag.Equals ("Player")) {
 			SetKinameticFalse ();
-			// Once untagged, the object no longer passes any "Player" tag check.
-			other.gameObject.tag = "Untagged";
-			// The tenth entry completes the level. The nine before it count up to 9.
+			// The tenth entry completes the level.
 			if (totalBarriers == 9) {
+				totalBarriers++;
+				barriersCount.text = (totalBarriers) + " /" + totalbarrierscount;
 				Invoke ("ShowGameComplete", 3); FindObjectOfType<GameplayScript> ().HideGameButtons ();
 			} else {
 				totalBarriers++;

@@ -81,13 +81,13 @@ public class ObjectiveJobs : Play {
 		Engine.Step (0);
 		Collider player = Tagged ("Player");
 		Enter (barriers, player);
-		Enter (barriers, player);
 		Assert.False (parts [0].isKinematic || parts [1].isKinematic);
 		Assert.Equal ("1 /10", barriers.barriersCount.text);
 		for (int i = 2; i <= 9; i++)
-			Enter (barriers, Tagged ("Player"));
+			Enter (barriers, player);
 		Assert.Equal ("9 /10", barriers.barriersCount.text);
-		Enter (barriers, Tagged ("Player"));
+		Enter (barriers, player);
+		Assert.Equal ("Player", player.tag);
 		CompletesAfter (3, game);
 	}
 
@@ -192,7 +192,12 @@ public class ObjectiveJobs : Play {
 		Assert.Equal (new [] { false, false, false, false }, Shown (game.GameButtons [0], game.GameButtons [1], game.GameButtons [2], path));
 		Assert.False (Find<EVP.VehicleCameraController> ().smoothFollowSettings.followVelocity);
 		Assert.False (hotel.parkingimage.enabled);
-		CompletesAfter (6, game);
+		// A slow frame when the 6 s are up still pays the reward once.
+		Engine.Run (5.9f);
+		Assert.False (game.GameCompleteDialog.activeSelf);
+		Engine.Step (0.2f);
+		Assert.True (game.GameCompleteDialog.activeSelf);
+		Assert.Equal (3500, PlayerPrefs.GetInt ("UserCash"));
 	}
 
 	[Fact]
