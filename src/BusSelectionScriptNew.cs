@@ -24,6 +24,10 @@ public class BusSelectionScriptNew : MonoBehaviour {
  		Soomla.Store.StoreEvents.OnItemPurchased += onItemPurchased;
 		cashText.text=" "+PlayerPrefs.GetInt ("UserCash");
 	}
+	void OnDestroy(){
+		Soomla.Store.StoreEvents.OnSoomlaStoreInitialized -= onSoomlaStoreInitialized;
+		Soomla.Store.StoreEvents.OnItemPurchased -= onItemPurchased;
+	}
 	// Use this for initialization
 	void Start () {
 		
@@ -91,8 +95,7 @@ public class BusSelectionScriptNew : MonoBehaviour {
 			rightButton.SetActive (false);
 		else
 			rightButton.SetActive (true);	
-		// Visibility uses the default placement. The click checks "rewardedVideo".
-		if (UnityEngine.Advertisements.Advertisement.IsReady ()) {
+		if (UnityEngine.Advertisements.Advertisement.IsReady ("rewardedVideo")) {
 			VideoButton.SetActive (true);
 		}else {
 			VideoButton.SetActive (false);

@@ -16,8 +16,10 @@ public class JumpThroughWallScript : MonoBehaviour {
 
 		if (other.gameObject.tag.Equals("Player")) 
 		{
-			// The second Player entry ends the level. The first only raises the count to 1.
+			// The second Player entry ends the level.
 			if (totalwalls == 1) {
+				totalwalls++;
+				totalwallstext.text = totalwalls+" /"+totalwallcount;
 				Invoke ("ShowGameComplete", 3); 
 				FindObjectOfType<GameplayScript> ().HideGameButtons ();
 			} else {

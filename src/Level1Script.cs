@@ -17,6 +17,8 @@ public class Level1Script : MonoBehaviour {
 			// fixed "/20".
 			other.gameObject.tag = "Untagged";
 			if (totalbox == 19) {
+				totalbox++;
+				boxCount.text = totalbox+ " /20";
 				Invoke("ShowGameComplete", 3);FindObjectOfType<GameplayScript> ().HideGameButtons ();
 			} else {
 				totalbox++;

@@ -20,8 +20,10 @@ public class RingsScript : MonoBehaviour {
 			other.gameObject.GetComponent<MeshRenderer>().material = basketcheck;
 			// Retagged so each ring counts once.
 			other.gameObject.tag = "Untagged";
-			// The third ring completes the level. The first two count up to 2.
+			// The third ring completes the level.
 			if (totalRings == 2) {
+				totalRings++;
+				ringCount.text = totalRings + " /" + totalringcount;
 				Invoke("ShowGameComplete", 3);FindObjectOfType<GameplayScript> ().HideGameButtons ();
 			} else {
 				totalRings++;

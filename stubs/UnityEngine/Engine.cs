@@ -43,6 +43,8 @@ namespace UnityEngine {
 		}
 
 		static void Clear () {
+			foreach (MonoBehaviour b in awoken)
+				Call (b, "OnDestroy");
 			foreach (GameObject o in objects)
 				o.destroyed = true;
 			objects.Clear ();
