@@ -8,10 +8,13 @@ public class ObjectiveJobs : Play {
 		trigger.gameObject.SendMessage ("OnTriggerEnter", other);
 	}
 
+	/// <summary>
+	/// The last 0.2 s in one slow frame, so an invoke scheduled more than once shows.
+	/// </summary>
 	static void CompletesAfter (float seconds, GameplayScript game) {
 		Engine.Run (seconds - 0.1f);
 		Assert.False (game.GameCompleteDialog.activeSelf);
-		Engine.Run (0.2f);
+		Engine.Step (0.2f);
 		Assert.True (game.GameCompleteDialog.activeSelf);
 	}
 
@@ -192,11 +195,7 @@ public class ObjectiveJobs : Play {
 		Assert.Equal (new [] { false, false, false, false }, Shown (game.GameButtons [0], game.GameButtons [1], game.GameButtons [2], path));
 		Assert.False (Find<EVP.VehicleCameraController> ().smoothFollowSettings.followVelocity);
 		Assert.False (hotel.parkingimage.enabled);
-		// A slow frame when the 6 s are up still pays the reward once.
-		Engine.Run (5.9f);
-		Assert.False (game.GameCompleteDialog.activeSelf);
-		Engine.Step (0.2f);
-		Assert.True (game.GameCompleteDialog.activeSelf);
+		CompletesAfter (6, game);
 		Assert.Equal (3500, PlayerPrefs.GetInt ("UserCash"));
 	}
 
