@@ -261,7 +261,7 @@ public class BusSelectionScriptNew : MonoBehaviour {
 		int usercash = PlayerPrefs.GetInt ("UserCash");
 		usercash -= busPrices[currentBus-2];
 		PlayerPrefs.SetInt ("UserCash", usercash);
-		 cashText.text =(usercash+(" "));
+		 cashText.text = usercash + " ";
 	}
  
 
@@ -317,7 +317,7 @@ public class BusSelectionScriptNew : MonoBehaviour {
 			currentCash += 500;
 			PlayerPrefs.SetInt ("UserCash", currentCash);
 
-			cashText.text = currentCash + (" ");
+			cashText.text = currentCash + " ";
 			break;
 		case UnityEngine.Advertisements.ShowResult.Skipped:
 			Debug.Log("The ad was skipped before reaching the end.");

@@ -17,7 +17,7 @@ public class ChallanPositionScript : MonoBehaviour {
 	void OnTriggerEnter (Collider other)
 	{
 		// The active-dialog check stops the dialog from reopening while it is shown.
-		if (other.GetComponent<Collider>().tag.Equals ("challan")
+		if (other.tag.Equals ("challan")
 			&& !challandialouge.activeInHierarchy) {
 			// Zeroed first so stale stick values are not left stored once the joystick is hidden.
 			PlayerPrefs.SetFloat ("JoyStickValX", 0f);

@@ -86,7 +86,7 @@ public class FinalPositionScript : MonoBehaviour {
     
     void OnTriggerEnter(Collider other)
     {
-        if (other.GetComponent<Collider>().tag.Equals("Player"))
+        if (other.tag.Equals("Player"))
         {
             isInParkingPosition = true;
             parkingImage.gameObject.SetActive(true);
@@ -95,7 +95,7 @@ public class FinalPositionScript : MonoBehaviour {
     
     void OnTriggerExit(Collider other)
     {
-        if (other.GetComponent<Collider>().tag.Equals("Player"))
+        if (other.tag.Equals("Player"))
         {
             isInParkingPosition = false;
             parkingImage.fillAmount = 0;

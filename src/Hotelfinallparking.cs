@@ -31,7 +31,7 @@ public class Hotelfinallparking : MonoBehaviour
 		// the test below can match exactly 1.
 		if (parkingimage.fillAmount < 1)
 		if (isfinalparking) {
-			parkingimage.fillAmount += Time.deltaTime * 1;
+			parkingimage.fillAmount += Time.deltaTime;
 			
 		}
 		// This block runs again every frame while the bar is full and the car is inside, so the

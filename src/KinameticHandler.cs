@@ -22,11 +22,11 @@ public class KinameticHandler : MonoBehaviour
 			// The tenth entry completes the level.
 			if (totalBarriers == 9) {
 				totalBarriers++;
-				barriersCount.text = (totalBarriers) + " /" + totalbarrierscount;
+				barriersCount.text = totalBarriers + " /" + totalbarrierscount;
 				Invoke ("ShowGameComplete", 3); FindObjectOfType<GameplayScript> ().HideGameButtons ();
 			} else {
 				totalBarriers++;
-				barriersCount.text = (totalBarriers) + " /" + totalbarrierscount;
+				barriersCount.text = totalBarriers + " /" + totalbarrierscount;
 			}
 		}
 	}
@@ -42,7 +42,7 @@ public class KinameticHandler : MonoBehaviour
 	/// </summary>
 	void SetKinameticFalse ()
 	{
-		this.transform.GetChild (0).transform.GetComponent<Rigidbody> ().isKinematic = false;
-		this.transform.GetChild (1).transform.GetComponent<Rigidbody> ().isKinematic = false;
+		this.transform.GetChild (0).GetComponent<Rigidbody> ().isKinematic = false;
+		this.transform.GetChild (1).GetComponent<Rigidbody> ().isKinematic = false;
 	}
 }

@@ -9,7 +9,6 @@ public class LevelManagerScript : MonoBehaviour
 	void Start ()
 	{
         LevelParent = GameObject.Find("Levels");
-        int levelUnlocked = PlayerPrefs.GetInt("CurrentLevel", 1);
 	}
 	
 	// Update is called once per frame

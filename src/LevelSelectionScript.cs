@@ -17,12 +17,12 @@ public class LevelSelectionScript : MonoBehaviour {
         PlayerPrefs.SetInt("CurrentLevel",selectedLevel + 1);
 
         GameObject LocksParent = GameObject.Find("Locks");
-        for(int i =0; i< 10;i++)
+        for(int i =0; i< locks.Length;i++)
         {
             locks[i] = LocksParent.transform.GetChild(i).gameObject;
         }
 
-        for(int i =0 ; i < 10 ; i++)
+        for(int i =0 ; i < locks.Length ; i++)
         {
             locks[i].SetActive(true);
         }

@@ -10,7 +10,6 @@ public class LevelSelectionScriptScroll : MonoBehaviour
     {
 
         Time.timeScale = 1;
-        int totalLevel = PlayerPrefs.GetInt("totalLevels", 1);
     }
 
     public void LevelButtonClicked(int level)

@@ -40,7 +40,7 @@ public class ScoreCounter : MonoBehaviour
 	void OnTriggerEnter (Collider trigger)
 	{
 		if (trigger.transform.tag == "CP") {
-			Destroy (trigger.transform.gameObject);
+			Destroy (trigger.gameObject);
 			cpSound.Play ();
 			totalCoinsCollected++;
  
