@@ -14,7 +14,7 @@ public class LevelJobs : Play {
 	}
 
 	[Fact]
-	public void J17_LevelOpensPausedUntilTheObjectiveIsRead () {
+	public void LevelOpensPausedUntilTheObjectiveIsRead () {
 		Scenes.Open ("Level2");
 		GameplayScript game = Find<GameplayScript> ();
 		Assert.Equal (0, Time.timeScale);
@@ -29,7 +29,7 @@ public class LevelJobs : Play {
 	}
 
 	[Fact]
-	public void J18_ControlTypeChoosesTheButtons () {
+	public void ControlTypeChoosesTheButtons () {
 		GameplayScript game = Level (1);
 		game.ShowGameButtons ();
 		Assert.Equal (new [] { true, true, false }, Shown (game.GameButtons));
@@ -44,7 +44,7 @@ public class LevelJobs : Play {
 	}
 
 	[Fact]
-	public void J19_TimerRunsOutAndTheLevelFailsOnce () {
+	public void TimerRunsOutAndTheLevelFailsOnce () {
 		GameplayScript game = Level (1);
 		game.ShowGameButtons ();
 		Engine.Run (0.5f);
@@ -76,7 +76,7 @@ public class LevelJobs : Play {
 	}
 
 	[Fact]
-	public void J20_CompletingPaysAndShowsTheDialog () {
+	public void CompletingPaysAndShowsTheDialog () {
 		PlayerPrefs.SetInt ("totalLevels", 3);
 		PlayerPrefs.SetInt ("UserCash", 100);
 		GameplayScript game = Level (3);
@@ -105,7 +105,7 @@ public class LevelJobs : Play {
 	}
 
 	[Fact]
-	public void J21_PauseStopsTheTimerUntilResumed () {
+	public void PauseStopsTheTimerUntilResumed () {
 		GameplayScript game = Level (1);
 		UnityEngine.Advertisements.Advertisement.Initialize ("game", true);
 		Engine.Run (1.5f);
@@ -129,7 +129,7 @@ public class LevelJobs : Play {
 	}
 
 	[Fact]
-	public void J22_NitroDrainsPushesAndRefills () {
+	public void NitroDrainsPushesAndRefills () {
 		GameplayScript game = Level (1);
 		Rigidbody bus = GameObject.Find ("Bus1").GetComponent<Rigidbody> ();
 		game.NitroButtonClickedDown ();
@@ -153,7 +153,7 @@ public class LevelJobs : Play {
 	}
 
 	[Fact]
-	public void J23_NitroBarDrainsWhileHeld () {
+	public void NitroBarDrainsWhileHeld () {
 		Nitro nitro = Scenes.Make ("Nitro").AddComponent<Nitro> ();
 		nitro.fillImage = Scenes.Make ("NitroBar").AddComponent<Image> ();
 		nitro.fillImage.fillAmount = 0.5f;
@@ -170,7 +170,7 @@ public class LevelJobs : Play {
 	}
 
 	[Fact]
-	public void J24_NextLoadsTheNextLevelUpToTen () {
+	public void NextLoadsTheNextLevelUpToTen () {
 		Level (9).GameCompleteDialog.GetComponent<GameCompleteScript> ().NextButtonClicked ();
 		Assert.Equal (1, Time.timeScale);
 		Loads ("Level10");
@@ -184,7 +184,7 @@ public class LevelJobs : Play {
 	}
 
 	[Fact]
-	public void J25_FailDialogRestartsOrGoesHome () {
+	public void FailDialogRestartsOrGoesHome () {
 		GameplayScript game = Level (4);
 		GameFailScript fail = game.GameFailDialog.GetComponent<GameFailScript> ();
 		Time.timeScale = 0;
@@ -200,7 +200,7 @@ public class LevelJobs : Play {
 	}
 
 	[Fact]
-	public void J26_StuntFinishCompletesUnlessTheLevelFailed () {
+	public void StuntFinishCompletesUnlessTheLevelFailed () {
 		GameplayScript game = Level (1);
 		game.ShowGameButtons ();
 		Engine.Run (118);

@@ -6,7 +6,7 @@ using Xunit;
 public class MenuJobs : Play {
 
 	[Fact]
-	public void J1_RatePromptEveryThirdOpeningUntilRated () {
+	public void RatePromptEveryThirdOpeningUntilRated () {
 		bool[] shown = new bool [9];
 		for (int i = 0; i < 9; i++) {
 			Scenes.Open ("MainMenu");
@@ -28,7 +28,7 @@ public class MenuJobs : Play {
 	}
 
 	[Fact]
-	public void J2_SettingsSaveTheControlType () {
+	public void SettingsSaveTheControlType () {
 		Scenes.Open ("MainMenu");
 		MainMenuScriptNew menu = Find<MainMenuScriptNew> ();
 		menu.SettingbuttonClicked ();
@@ -40,14 +40,14 @@ public class MenuJobs : Play {
 	}
 
 	[Fact]
-	public void J3_PlayLoadsLevelSelection () {
+	public void PlayLoadsLevelSelection () {
 		Scenes.Open ("MainMenu");
 		Find<MainMenuScriptNew> ().PlayButtonClicked ();
 		Loads ("LevelSelection");
 	}
 
 	[Fact]
-	public void J4_ExitShowsAnAdAndAsks () {
+	public void ExitShowsAnAdAndAsks () {
 		Scenes.Load ("MainMenu");
 		MainMenuScriptNew menu = Find<MainMenuScriptNew> ();
 		menu.QuitButtonClicked ();
@@ -66,14 +66,14 @@ public class MenuJobs : Play {
 	}
 
 	[Fact]
-	public void J5_MoreAppsOpensTheDevelopersPage () {
+	public void MoreAppsOpensTheDevelopersPage () {
 		Scenes.Open ("MainMenu");
 		Find<MainMenuScriptNew> ().MoreAppsButtonClicked ();
 		Assert.Contains ("Application.OpenURL https://play.google.com/store/apps/developer", output.ToString ());
 	}
 
 	[Fact]
-	public void J6_MenuArtShowsEachImageSixSecondsAndWraps () {
+	public void MenuArtShowsEachImageSixSecondsAndWraps () {
 		Scenes.Open ("MainMenu");
 		MainMenuAnimationScript art = Find<MainMenuAnimationScript> ();
 		foreach (int shown in new [] { 0, 1, 2, 3, 0 }) {
@@ -85,7 +85,7 @@ public class MenuJobs : Play {
 	}
 
 	[Fact]
-	public void J7_ModeSelectionStoresTheModeAndLoads () {
+	public void ModeSelectionStoresTheModeAndLoads () {
 		Scenes.Open ("MainMenu");
 		ModeSelectionScript modes = Scenes.Make ("Modes").AddComponent<ModeSelectionScript> ();
 		Action[] buttons = { modes.FreeModeClicked, modes.TimeTrialModeClicked, modes.ArcadeModeClicked };
@@ -99,7 +99,7 @@ public class MenuJobs : Play {
 	}
 
 	[Fact]
-	public void J8_LevelSelectionUnlocksAndLoadsTheBusShop () {
+	public void LevelSelectionUnlocksAndLoadsTheBusShop () {
 		PlayerPrefs.SetInt ("totalLevels", 3);
 		Scenes.Open ("LevelSelection");
 		Transform locks = GameObject.Find ("Locks").transform;
@@ -118,7 +118,7 @@ public class MenuJobs : Play {
 	}
 
 	[Fact]
-	public void J9_ScrollLevelSelectionLoadsEnvironmentSelection () {
+	public void ScrollLevelSelectionLoadsEnvironmentSelection () {
 		Scenes.Open ("MainMenu");
 		LevelSelectionScriptScroll selection = Scenes.Make ("Levels").AddComponent<LevelSelectionScriptScroll> ();
 		selection.LevelButtonClicked (4);
@@ -129,7 +129,7 @@ public class MenuJobs : Play {
 	}
 
 	[Fact]
-	public void J10_EnvironmentSelectionStoresTheEnvironment () {
+	public void EnvironmentSelectionStoresTheEnvironment () {
 		Scenes.Open ("Environment Selection");
 		EnvironmentHandler environments = Find<EnvironmentHandler> ();
 		environments.EnvironmentButtonClicked (2);
@@ -140,7 +140,7 @@ public class MenuJobs : Play {
 	}
 
 	[Fact]
-	public void J11_BusBrowsingShowsLocksPricesAndArrows () {
+	public void BusBrowsingShowsLocksPricesAndArrows () {
 		PlayerPrefs.SetInt ("Bus3Status", 1);
 		Scenes.Open ("BusSelection");
 		BusSelectionScriptNew shop = Find<BusSelectionScriptNew> ();
@@ -164,7 +164,7 @@ public class MenuJobs : Play {
 	}
 
 	[Fact]
-	public void J12_BuyingABusTakesItsPrice () {
+	public void BuyingABusTakesItsPrice () {
 		PlayerPrefs.SetInt ("UserCash", 12000);
 		Scenes.Open ("BusSelection");
 		BusSelectionScriptNew shop = Find<BusSelectionScriptNew> ();
@@ -189,7 +189,7 @@ public class MenuJobs : Play {
 	}
 
 	[Fact]
-	public void J13_SelectShowsTheAdThenLoadsTheLevel () {
+	public void SelectShowsTheAdThenLoadsTheLevel () {
 		PlayerPrefs.SetInt ("CurrentLevel", 4);
 		Scenes.Open ("BusSelection");
 		BusSelectionScriptNew shop = Find<BusSelectionScriptNew> ();
@@ -212,7 +212,7 @@ public class MenuJobs : Play {
 	}
 
 	[Fact]
-	public void J14_UnlockAllIsUnpaidUntilAPurchaseFinishes () {
+	public void UnlockAllIsUnpaidUntilAPurchaseFinishes () {
 		Scenes.Open ("BusSelection");
 		BusSelectionScriptNew shop = Find<BusSelectionScriptNew> ();
 		shop.unlockAllButtonClicked ();
@@ -228,7 +228,7 @@ public class MenuJobs : Play {
 	}
 
 	[Fact]
-	public void J15_RewardedVideoAddsCash () {
+	public void RewardedVideoAddsCash () {
 		PlayerPrefs.SetInt ("UserCash", 100);
 		Scenes.Open ("BusSelection");
 		BusSelectionScriptNew shop = Find<BusSelectionScriptNew> ();
@@ -242,7 +242,7 @@ public class MenuJobs : Play {
 	}
 
 	[Fact]
-	public void J16_ShowcaseBusTurnsThirtyDegreesASecond () {
+	public void ShowcaseBusTurnsThirtyDegreesASecond () {
 		Scenes.Open ("BusSelection");
 		Engine.Run (1);
 		Assert.Equal (30, GameObject.Find ("Bus5").transform.eulerAngles.y, 2);

@@ -19,7 +19,7 @@ public class ObjectiveJobs : Play {
 	}
 
 	[Fact]
-	public void J27_TwentyBoxesCompleteTheLevel () {
+	public void TwentyBoxesCompleteTheLevel () {
 		GameplayScript game = Level (1);
 		game.ShowGameButtons ();
 		GameObject bus = GameObject.Find ("Bus1");
@@ -34,7 +34,7 @@ public class ObjectiveJobs : Play {
 	}
 
 	[Fact]
-	public void J28_SecondWallCompletesTheLevel () {
+	public void SecondWallCompletesTheLevel () {
 		GameplayScript game = Level (2);
 		game.ShowGameButtons ();
 		JumpThroughWallScript walls = Scenes.Make ("Walls").AddComponent<JumpThroughWallScript> ();
@@ -50,7 +50,7 @@ public class ObjectiveJobs : Play {
 	}
 
 	[Fact]
-	public void J29_ThirdRingCompletesTheLevel () {
+	public void ThirdRingCompletesTheLevel () {
 		GameplayScript game = Level (3);
 		RingsScript rings = Scenes.Make ("Rings").AddComponent<RingsScript> ();
 		rings.totalringcount = 3;
@@ -74,7 +74,7 @@ public class ObjectiveJobs : Play {
 	}
 
 	[Fact]
-	public void J30_TenthBarrierCompletesTheLevel () {
+	public void TenthBarrierCompletesTheLevel () {
 		GameplayScript game = Level (4);
 		KinameticHandler barriers = Scenes.Make ("Barriers").AddComponent<KinameticHandler> ();
 		barriers.totalbarrierscount = 10;
@@ -95,7 +95,7 @@ public class ObjectiveJobs : Play {
 	}
 
 	[Fact]
-	public void J31_CheckpointsShowInTurnAndStuntsTakeHealth () {
+	public void CheckpointsShowInTurnAndStuntsTakeHealth () {
 		GameplayScript game = Level (5);
 		ScoreCounter score = Build<ScoreCounter> ();
 		GameObject[] points = new GameObject [3];
@@ -124,7 +124,7 @@ public class ObjectiveJobs : Play {
 	}
 
 	[Fact]
-	public void J32_BusStopParksThenThePassengerBoards () {
+	public void BusStopParksThenThePassengerBoards () {
 		GameplayScript game = Level (6);
 		FinalPositionScript stop = Build<FinalPositionScript> ();
 		stop.transform.position = new Vector3 (5, 0, 7);
@@ -171,7 +171,7 @@ public class ObjectiveJobs : Play {
 	}
 
 	[Fact]
-	public void J33_HotelParkingTurnsTheBusAndCompletes () {
+	public void HotelParkingTurnsTheBusAndCompletes () {
 		PlayerPrefs.SetInt ("SelectedBus", 2);
 		GameplayScript game = Level (7);
 		game.ShowGameButtons ();
@@ -200,7 +200,7 @@ public class ObjectiveJobs : Play {
 	}
 
 	[Fact]
-	public void J34_ArrivalOpensTheValetDialogAndHandsOver () {
+	public void ArrivalOpensTheValetDialogAndHandsOver () {
 		Level (8);
 		ExitCarScript exit = Build<ExitCarScript> ();
 		ParkingboyScript valet = Build<ParkingboyScript> ();
@@ -229,7 +229,7 @@ public class ObjectiveJobs : Play {
 	}
 
 	[Fact]
-	public void J35_ExitCarPutsThePlayerBesideTheBus () {
+	public void ExitCarPutsThePlayerBesideTheBus () {
 		PlayerPrefs.SetInt ("SelectedBus", 3);
 		GameplayScript game = Level (8);
 		game.ShowGameButtons ();
@@ -250,7 +250,7 @@ public class ObjectiveJobs : Play {
 	}
 
 	[Fact]
-	public void J36_ChallanThenDanceOrNot () {
+	public void ChallanThenDanceOrNot () {
 		GameplayScript game = Level (8);
 		ExitCarScript exit = Build<ExitCarScript> ();
 		ChallanPositionScript challan = Build<ChallanPositionScript> ();
@@ -295,7 +295,7 @@ public class ObjectiveJobs : Play {
 	}
 
 	[Fact]
-	public void J37_ArrivingCarRaisesTheCamera () {
+	public void ArrivingCarRaisesTheCamera () {
 		Level (8);
 		OffRoundAngle angle = Scenes.Make ("OffRoundAngle").AddComponent<OffRoundAngle> ();
 		EVP.VehicleCameraController camera = Find<EVP.VehicleCameraController> ();
@@ -306,7 +306,7 @@ public class ObjectiveJobs : Play {
 	}
 
 	[Fact]
-	public void J38_CarPointerFollowsTheSelectedBus () {
+	public void CarPointerFollowsTheSelectedBus () {
 		PlayerPrefs.SetInt ("SelectedBus", 2);
 		Level (1);
 		Transform bus = GameObject.Find ("Bus2").transform;
@@ -321,7 +321,7 @@ public class ObjectiveJobs : Play {
 	}
 
 	[Fact]
-	public void J39_TrafficCollidersEnableAfterOneSecond () {
+	public void TrafficCollidersEnableAfterOneSecond () {
 		BoxCollider[] cars = { Scenes.Make ("Car1").AddComponent<BoxCollider> (), Scenes.Make ("Car2").AddComponent<BoxCollider> () };
 		cars [0].enabled = cars [1].enabled = false;
 		Scenes.Make ("Traffic").AddComponent<EnableTrafficColliders> ().trafficCars = cars;
@@ -333,7 +333,7 @@ public class ObjectiveJobs : Play {
 	}
 
 	[Fact]
-	public void J40_PoliceLightsFlashBlueThenRed () {
+	public void PoliceLightsFlashBlueThenRed () {
 		LensFlayerHandlerScript lights = Scenes.Make ("PoliceCar").AddComponent<LensFlayerHandlerScript> ();
 		lights.car1BL = Scenes.Make ("Blue").AddComponent<LensFlare> ();
 		lights.car1RL = Scenes.Make ("Red").AddComponent<LensFlare> ();
@@ -349,7 +349,7 @@ public class ObjectiveJobs : Play {
 	}
 
 	[Fact]
-	public void J41_FlameCyclesItsFourSprites () {
+	public void FlameCyclesItsFourSprites () {
 		FlameAnimation flame = Scenes.Make ("Flame").AddComponent<FlameAnimation> ();
 		flame.Flame = Scenes.Make ("FlameImage").AddComponent<Image> ();
 		flame.Flame.enabled = false;
@@ -365,7 +365,7 @@ public class ObjectiveJobs : Play {
 	}
 
 	[Fact]
-	public void J42_HorizontalAxisDrivesTheRider () {
+	public void HorizontalAxisDrivesTheRider () {
 		Animator rider = Scenes.Make ("Rider").AddComponent<Animator> ();
 		rider.gameObject.AddComponent<RideAnimation> ();
 		Input.SetAxis ("Horizontal", -0.5f);
@@ -374,7 +374,7 @@ public class ObjectiveJobs : Play {
 	}
 
 	[Fact]
-	public void J43_CollisionsAreLogged () {
+	public void CollisionsAreLogged () {
 		GameObject bus = Scenes.Make ("Bus");
 		bus.AddComponent<CollisionDetection> ();
 		bus.SendMessage ("OnCollisionEnter", new Collision (Scenes.Make ("Wall")));
