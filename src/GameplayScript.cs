@@ -181,7 +181,7 @@ public class GameplayScript : MonoBehaviour {
 
         int cash = PlayerPrefs.GetInt("UserCash");
         cash = cash + 500 * currentLevel;
-        RewardText.text = "" + 500 * currentLevel + "";
+        RewardText.text = "" + 500 * currentLevel;
         PlayerPrefs.SetInt("UserCash", cash);
 
         if (currentLevel == totalLevel)
